@@ -1,0 +1,53 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class Counter : MonoBehaviour {
+
+    public Text time;
+    public int duration;
+    public int currentTime;
+
+    public float speed = 1;
+
+    public FastMovePlayerControler fastMovePlayerControler;
+    public KaioKen kaioken;
+    void OnEnable()
+    {
+        time.gameObject.SetActive(true);
+        currentTime = duration;
+        time.text = currentTime + "";
+        // The first call runs at once, so with a duration of 10 the text shows 9 almost
+        // immediately.
+        InvokeRepeating("CountTime", 0, speed);
+    }
+    /// <summary>
+    /// Disabling ends the power-up: ticks stop, the transform reverts, the skill cooldown resumes
+    /// and the aura hides.
+    /// </summary>
+    void OnDisable()
+    {
+        CancelInvoke();
+        if (time != null)
+            time.gameObject.SetActive(false);
+        
+        fastMovePlayerControler.FinishTransform();
+        SkillCenterButton.instance.Refresh();
+        
+        kaioken.saura.SetActive(false);
+
+    }
+
+    public void CountTime()
+    {
+        currentTime -= 1;
+        time.text = currentTime + "";
+        // Reaching zero disables this object, which runs OnDisable.
+        if (currentTime == 0)
+        {
+            time.gameObject.SetActive(false);
+            gameObject.SetActive(false);
+            
+        }
+
+    }
+}

@@ -1,0 +1,54 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Updates the scores every time the panel is shown, because it uses OnEnable rather than Start.
+/// </summary>
+public class GameOverPanel : MonoBehaviour {
+
+    public Text txtScore;
+    public Text txtHiScore;
+    public GameObject leaderBoardBtn;
+
+	void OnEnable () {
+
+
+        txtScore.text = DataManager.Instance.GetScore() + "";
+        txtHiScore.text = DataManager.Instance.GetHiScore() + "";
+
+        // The button is only ever shown here, so an earlier activation stays on after a
+        // disconnect.
+        if (GameService.Instance.HasConnected())
+        {
+            leaderBoardBtn.SetActive(true);
+        }
+	}
+
+    public void Replay()
+    {
+        // Time is unpaused first, because the reloaded scene keeps timeScale.
+        Time.timeScale = 1;
+        Application.LoadLevel(Application.loadedLevel);
+    }
+
+    public void Share()
+    {
+        SoundManager.Instance.MakeClickSound();
+        UM_ShareUtility.FacebookShare("https://play.google.com/store/apps/details?id=com.elbetor.animewar");
+    }
+
+    public void Rate()
+    {
+        SoundManager.Instance.MakeClickSound();
+        Application.OpenURL("https://play.google.com/store/apps/details?id=com.elbetor.animewar");
+    }
+
+    /// <summary>
+    /// Static, so a Unity button cannot call it through an instance.
+    /// </summary>
+    public static void Quit()
+    {
+        SoundManager.Instance.MakeClickSound();
+        GameController.Instance.Quit();
+    }
+}

@@ -1,0 +1,26 @@
+using UnityEngine;
+
+/// <summary>
+/// Base class for stock items; currentNum holds the count in memory and subclasses save it.
+/// </summary>
+public class Item : MonoBehaviour {
+    protected int currentNum;
+    /// <summary>
+    /// The shown subclasses cap the count at a literal 5 instead of reading this field.
+    /// </summary>
+    public int MAX_NUM = 5;
+
+    public virtual void AddItem()
+    {
+
+    }
+
+    public virtual void UseItem()
+    {
+
+    }
+
+    public virtual void SaveData(int num)
+    {
+    }
+}

@@ -1,0 +1,130 @@
+using UnityEngine;
+/// <summary>
+/// Hands out enemy types for a level so no type exceeds its quota. temp1, temp2 and temp3 count the
+/// picks of each type.
+/// </summary>
+public class LevelSpawnDataControler {
+
+    public int numLevel;
+    public int numEnemyInLevel;
+    private int temp1, temp2, temp3;
+
+    public LevelSpawnDataControler(int numLevel, int numEnemyInLevel)
+    {
+        this.numLevel = numLevel;
+        this.numEnemyInLevel = numEnemyInLevel;
+        temp1 = 0;
+        temp2 = 0;
+        temp3 = 0;
+    }
+    /// <summary>
+    /// n is the total number of picks and n1 the type1 quota; type2 gets n - n1. Once one quota is
+    /// met, the other type is always returned. With n 10 and n1 4, every pick after the fourth
+    /// type1 is type2.
+    /// </summary>
+    public int GetRandomTypeInTwo(int type1, int type2, int n, int n1)
+    {
+        if (temp1 >= n1)
+        {
+            ++temp2;
+            return type2;
+        }
+        if (temp2 >= (n - n1))
+        {
+            ++temp1;
+            return type1;
+        }
+        // While both quotas are open, type1 has a 40% chance.
+        float x = 0.4f;
+        float r = Random.value;
+        if (r < x)
+        {
+            ++temp1;
+            return type1;
+        }
+        else
+        {
+            ++temp2;
+            return type2;
+        }
+    }
+    public int GetRandomTypeInThree(int type1, int type2, int type3, int n, int n1, int n2)
+    {
+        // Type3 gets whatever n1 and n2 leave: with n 10, n1 3 and n2 3, n3 is 4.
+        int n3 = n - n1 - n2;
+        int result;
+        float r = Random.value;
+        if (temp1 >= n1)
+        {
+            if (temp2 >= n2)
+            {
+                ++temp3;
+                return type3;
+            }
+            result = GetRandomInTwoNumber(type2, type3);
+            if (result == type2)
+            {
+                ++temp2;
+            }
+            else
+            {
+                ++temp3;
+            }
+            return result;
+        }
+        if (temp2 >= n2)
+        {
+            if (temp3 >= n3)
+            {
+                ++temp1;
+                return type1;
+            }
+            result = GetRandomInTwoNumber(type1, type3);
+            if (result == type1)
+            {
+                ++temp1;
+            }
+            else
+            {
+                ++temp3;
+            }
+            return result;
+        }
+        if (temp3 >= n3)
+        {
+            if (temp1 >= n1)
+            {
+                ++temp2;
+                return type2;
+            }
+            result = GetRandomInTwoNumber(type1, type2);
+            if (result == type1)
+            {
+                ++temp1;
+            }
+            else
+            {
+                ++temp2;
+            }
+            return result;
+        }
+		// With all quotas open, the split is about 30% type1, 30% type2 and 40% type3.
+		if (r < 0.3f) {
+			++temp1; 
+			return type1;
+		}
+		if (r < 0.6f) {
+			++temp2;
+			return type2;		
+		}
+		++temp3; 
+		return type3;	
+    }
+    public int GetRandomInTwoNumber(int n1, int n2)
+    {
+        // Returns the first argument about 60% of the time.
+        if (Random.value > 0.4f)
+            return n1;
+        return n2;
+    }
+}

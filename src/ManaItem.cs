@@ -1,0 +1,78 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Mana potion stock, capped at 5; the label is the Text tagged "ManaButton".
+/// </summary>
+public class ManaItem : Item {
+
+    private Text txt_numMana;
+    public static ManaItem Instance;
+
+    public GameObject effect;
+    void Awake()
+    {
+        Instance = this;
+    }
+
+    void Start()
+    {
+        currentNum = CoinManager.Instance.GetNumItemMana();
+        txt_numMana = GameObject.FindGameObjectWithTag("ManaButton").GetComponent<Text>();
+        txt_numMana.text = currentNum + "";
+    }
+
+    public override void AddItem()
+    {
+        currentNum++;
+        // Capped at 5 in the same way as HealthItem.
+        if (currentNum >= 5)
+        {
+            currentNum = 5;
+        }
+        SaveData(currentNum);
+        SetTxtNumHealth(currentNum);
+    }
+
+    public override void UseItem()
+    {
+        // Unlike health, there is no full-mana check; Btn_ManaItem calls CanUseMana first.
+        if (currentNum > 0)
+        {
+            SoundManager.Instance.MakeHealSound();
+            currentNum --;
+            SaveData(currentNum);
+            SetTxtNumHealth(currentNum);
+            effect.SetActive(true);
+        }
+        else
+        {
+            SoundManager.Instance.MakeClickSound();
+        }
+    }
+
+    public bool CanUseMana()
+    {
+        if (currentNum > 0)
+        {
+            return true;
+        }
+        return false;
+    }
+
+    public override void SaveData(int num)
+    {
+        CoinManager.Instance.SaveItemMana(num);
+    }
+
+    
+
+    /// <summary>
+    /// Despite the name, this updates the mana label.
+    /// </summary>
+    public void SetTxtNumHealth(int mana)
+    {
+        txt_numMana.text = mana + "";
+    }
+
+}
