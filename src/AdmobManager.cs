@@ -86,8 +86,8 @@ public class AdmobManager : MonoBehaviour {
 			//THIS IS OUR FIRST TIME, SO WE HAVE TO CREATE IT
 			bannerId1 = UM_AdManager.instance.CreateAdBanner(TextAnchor.LowerCenter);
 		}
-		// SHOW BANNER
-		if (!UM_AdManager.Instance.IsBannerOnScreen(bannerId1) && GameController.Instance != null && GameController.Instance.GSM.gameState != GameState.Playing)
+		// SHOW BANNER, in any scene without a game in play (the menu has no GameController)
+		if (!UM_AdManager.Instance.IsBannerOnScreen(bannerId1) && (GameController.Instance == null || GameController.Instance.GSM.gameState != GameState.Playing))
 		{
 			UM_AdManager.instance.ShowBanner (bannerId1);
 		}

@@ -43,10 +43,7 @@ public class GameOverPanel : MonoBehaviour {
         Application.OpenURL("https://play.google.com/store/apps/details?id=com.elbetor.animewar");
     }
 
-    /// <summary>
-    /// Static, so a Unity button cannot call it through an instance.
-    /// </summary>
-    public static void Quit()
+    public void Quit()
     {
         SoundManager.Instance.MakeClickSound();
         GameController.Instance.Quit();

@@ -61,6 +61,11 @@ public class LevelSpawnDataControler {
                 ++temp3;
                 return type3;
             }
+            if (temp3 >= n3)
+            {
+                ++temp2;
+                return type2;
+            }
             result = GetRandomInTwoNumber(type2, type3);
             if (result == type2)
             {

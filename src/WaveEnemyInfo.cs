@@ -1,0 +1,5 @@
+/// <summary>
+/// Enemy wave data for TestLoadSaveData; it holds nothing yet.
+/// </summary>
+public class WaveEnemyInfo {
+}
