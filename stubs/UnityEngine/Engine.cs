@@ -44,7 +44,11 @@ namespace UnityEngine
         public static void Reset()
         {
             foreach (GameObject go in objects)
+            {
                 go.destroyed = true;
+                foreach (Component c in go.components)
+                    c.destroyed = true;
+            }
             objects.Clear(); scenes.Clear(); coroutines.Clear(); invokes.Clear();
             pendingDestroy.Clear(); timedDestroy.Clear(); Errors.Clear();
             pendingLoad = -1; quitRequested = HasQuit = false; tap = nextTap = false;
@@ -218,7 +222,9 @@ namespace UnityEngine
                 return false;
             try
             {
-                m.Invoke(c, m.GetParameters().Length == 1 ? new[] { arg } : null);
+                // A message that returns IEnumerator runs as a coroutine, as in Unity.
+                if (m.Invoke(c, m.GetParameters().Length == 1 ? new[] { arg } : null) is IEnumerator routine)
+                    StartCoroutine((MonoBehaviour)c, routine, name);
             }
             catch (TargetInvocationException e)
             {
