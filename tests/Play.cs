@@ -35,6 +35,14 @@ public static class Play
             Commands.Execute(line);
     }
 
+    /// <summary>Runs frames until the condition holds, ten seconds at most.</summary>
+    public static void Until(System.Func<bool> condition)
+    {
+        for (int i = 0; i < 600 && !condition(); i++)
+            Engine.Frame();
+        Assert.True(condition());
+    }
+
     public static GameObject Find(string name) => Engine.Find(name);
 
     public static T Get<T>(string name) => Find(name).GetComponent<T>();
@@ -44,4 +52,33 @@ public static class Play
     public static bool Pressable(string name) => Find(name) != null && Get<UnityEngine.UI.Button>(name).interactable;
 
     public static void NoErrors() => Assert.Empty(Engine.Errors);
+}
+
+/// <summary>A level of one hero, with the spawner held so that each test sends its own enemies.</summary>
+public static class Level
+{
+    public static void Start(int hero = 0)
+    {
+        Play.FreshEngine();
+        PlayerPrefs.SetInt(hero + "", 1);
+        PlayerPrefs.SetInt("currentId", hero);
+        Scenes.Launch();
+        Play.Do("click Play");
+        Spawner.instance.enabled = false;
+        Play.Do("wait 0.1");
+    }
+
+    public static PlayerController Hero => PlayerController.Instance;
+
+    /// <summary>Kind: 0 EnemyScript, 1 AppearableEnemy, 2 FastAttackEnemy, 3 LongAttacker, 4 PullbackableEnemy, 5 TeleportableEnemy.</summary>
+    public static T Spawn<T>(int kind, string side, float distance, int health = 0) where T : EnemyScript
+    {
+        Spawner.instance.spawnDistance = distance;
+        T enemy = Spawner.instance.SpawnEnemy(kind, side).GetComponent<T>();
+        if (health > 0)
+            enemy.health = health;
+        return enemy;
+    }
+
+    public static EnemyScript Spawn(int kind, string side, float distance, int health = 0) => Spawn<EnemyScript>(kind, side, distance, health);
 }
