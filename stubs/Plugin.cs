@@ -7,7 +7,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-public static class UM_Plugins
+internal static class UM_Plugins
 {
     internal static void Reset()
     {
