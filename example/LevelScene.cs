@@ -52,7 +52,7 @@ public static partial class Scenes
         Body(hero, 1, 2, false);
         hero.AddComponent<Rigidbody2D>().isKinematic = true;
         heroAnimator = hero.AddComponent<Animator>();
-        heroAnimator.AddState("Idle", 1, true);
+        heroAnimator.AddState("Idle", 1, true, Ev(0, "PreventIsUsingSkillTrueWhenIdle"));
         heroAnimator.AddState("Move", 1, false);
         heroAnimator.AddState("FastMove", 1, false);
         for (int i = 1; i <= 3; i++)

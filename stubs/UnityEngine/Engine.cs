@@ -82,6 +82,8 @@ namespace UnityEngine
                     foreach (Component c in go.components.ToArray())
                         Wake(c);
             DestroyPending();
+            GUI.shown.Clear();
+            RunStarts();
         }
 
         /// <summary>Builds prefab objects: they stay out of the scene until Instantiate clones them.</summary>
@@ -134,14 +136,7 @@ namespace UnityEngine
             keys.Clear(); keys.UnionWith(nextKeys); nextKeys.Clear();
             Time.Advance(FrameTime);
 
-            ForEachBehaviour(mb =>
-            {
-                if (!mb.started)
-                {
-                    mb.started = true;
-                    Call(mb, "Start", null);
-                }
-            });
+            RunStarts();
             ForEachBehaviour(mb => { if (mb.started) Call(mb, "FixedUpdate", null); });
             Physics2D.Step();
             ForEachBehaviour(mb => { if (mb.started) Call(mb, "Update", null); });
@@ -173,6 +168,16 @@ namespace UnityEngine
                 LoadScene(index);
             }
         }
+
+        /// <summary>Start, before the first Update; a loaded scene gets it before anything else happens.</summary>
+        static void RunStarts() => ForEachBehaviour(mb =>
+        {
+            if (!mb.started)
+            {
+                mb.started = true;
+                Call(mb, "Start", null);
+            }
+        });
 
         internal static void RequestLoad(int index) => pendingLoad = index;
         internal static void RequestLoad(string name) => pendingLoad = scenes.FindIndex(s => s.name == name);
