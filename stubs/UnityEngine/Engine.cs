@@ -420,10 +420,11 @@ namespace UnityEngine
                 return v;
             }
             Assembly engine = typeof(Engine).Assembly;
-            for (Type t = from.GetType(); t != typeof(MonoBehaviour) && t != typeof(Component); t = t.BaseType)
-                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if (f.IsPublic || t.Assembly == engine)
-                        f.SetValue(to, Map(f.GetValue(from)));
+            for (Type t = from.GetType(); t != typeof(Component); t = t.BaseType)
+                if (t != typeof(MonoBehaviour))
+                        foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                        if (f.IsPublic || t.Assembly == engine)
+                            f.SetValue(to, Map(f.GetValue(from)));
             if (to is Animator animator)
                 animator.Remap(o => map.TryGetValue(o, out Object m) ? m : o);
         }
