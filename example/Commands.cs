@@ -75,7 +75,11 @@ public static class Commands
         {
             Button button = o.GetComponent<Button>();
             if (button != null && button.enabled)
-                s.AppendLine("[" + o.name + "]" + (button.interactable ? "" : " (can't be pressed)"));
+            {
+                Image image = o.GetComponent<Image>();
+                s.AppendLine("[" + o.name + "]" + (image != null && image.sprite != null ? " " + image.sprite.name : "")
+                    + (button.interactable ? "" : " (can't be pressed)"));
+            }
         }
         foreach (string label in GUI.Shown)
             s.AppendLine("[" + label + "] (top right)");

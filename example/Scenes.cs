@@ -73,6 +73,8 @@ public static partial class Scenes
         return sprites;
     }
 
+    static Sprite[] OnOff() => new[] { new Sprite { name = "on" }, new Sprite { name = "off" } };
+
     /// <summary>The managers that live through every scene; a later copy destroys itself.</summary>
     static void Managers()
     {
@@ -179,12 +181,12 @@ public static partial class Scenes
         Button soundButton = Btn("Sound", main.transform);
         soundButton.gameObject.AddComponent<Image>();
         SoundButton sound = soundButton.gameObject.AddComponent<SoundButton>();
-        sound.states = Sprites(2);
+        sound.states = OnOff();
         soundButton.onClick.AddListener(sound.Click);
         Button musicButton = Btn("Music", main.transform);
         musicButton.gameObject.AddComponent<Image>();
         MusicButton music = musicButton.gameObject.AddComponent<MusicButton>();
-        music.states = Sprites(2);
+        music.states = OnOff();
         musicButton.onClick.AddListener(music.Click);
 
         Button leaderBoardButton = Btn("LeaderBoard", main.transform);

@@ -153,7 +153,7 @@ public class MenuTests
         Assert.False(SoundManager.Instance.isSoundEnable);
         Assert.False(SoundManager.Instance.isMusicEnable);
         Assert.False(Get<AudioSource>("SoundManager").enabled);
-        Assert.Equal("sprite1", Get<UnityEngine.UI.Image>("Sound").sprite.name);
+        Assert.Equal("off", Get<UnityEngine.UI.Image>("Sound").sprite.name);
         Do("click Music");
         Assert.True(Get<AudioSource>("SoundManager").enabled);
         File.Delete(prefs);

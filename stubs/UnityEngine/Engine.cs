@@ -310,6 +310,7 @@ namespace UnityEngine
                 pendingDestroy.RemoveAt(0);
                 DestroyNow(obj);
             }
+            objects.RemoveAll(o => o.destroyed);
         }
 
         static void DestroyNow(Object obj)
