@@ -44,8 +44,9 @@ public static partial class Scenes
         GameObject healthBar = Obj("HealthBar", canvas);
         healthBar.AddComponent<Image>();
 
-        Obj("Ground", null, 0, -1.5f).tag = "Ground";
-        Body(Find("Ground"), 1000, 1, false);
+        GameObject ground = Obj("Ground", null, 0, -1.5f);
+        ground.tag = "Ground";
+        Body(ground, 1000, 1, false);
 
         hero = Obj("Hero", null, 0, 0);
         hero.tag = "Player";
@@ -69,9 +70,10 @@ public static partial class Scenes
         player.missAnimation = Obj("Miss", hero.transform, false);
         player.missAnimation.AddComponent<MissAnimationScript>();
         player.missAnimation.AddComponent<Animator>().AddState("Miss", 0.3f, false, Ev(0.3f, "Disable"));
-        Obj("Main Camera", hero.transform, 0, 1).transform.localPosition = new Vector3(0, 1, -10);
-        Find("Main Camera").AddComponent<Camera>().orthographicSize = 3;
-        Find("Main Camera").AddComponent<CameraScript>();
+        GameObject camera = Obj("Main Camera", hero.transform);
+        camera.transform.localPosition = new Vector3(0, 1, -10);
+        camera.AddComponent<Camera>().orthographicSize = 3;
+        camera.AddComponent<CameraScript>();
 
         hero.AddComponent<HealthItem>().effect = Flash("HealEffect");
         hero.AddComponent<ManaItem>().effect = Flash("ManaEffect");
@@ -162,8 +164,6 @@ public static partial class Scenes
     static AnimationEvent Ev(float time, string message) => new AnimationEvent(time, message);
     static AnimationEvent On(float time, GameObject target) => new AnimationEvent(time, target, true);
     static AnimationEvent Off(float time, GameObject target) => new AnimationEvent(time, target, false);
-
-    static GameObject Find(string name) => Engine.Find(name);
 
     /// <summary>A sprite with a box: a trigger for effects, solid for bodies.</summary>
     static void Body(GameObject go, float width, float height, bool trigger)
