@@ -110,6 +110,8 @@ public static partial class Scenes
         heroAnimator.AddState("Dying", 1, false, hasEffectsToHide ? new[] { Ev(0, "HideEffectWhenDie") } : new AnimationEvent[0]);
         if (player is FastMovePlayerControler fast)
             RigTransform(fast, canvas);
+        if (player is AutoDefPlayerController autoDef)
+            autoDef.percentUseSpecialSkill = 0.5f;
 
         GameObject pausePanel = Panel("PausePanel", canvas);
         PausePanel pause = pausePanel.AddComponent<PausePanel>();

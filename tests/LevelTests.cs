@@ -11,12 +11,12 @@ public class LevelTests
     [Fact]
     public void ATapDashesAndKillsTheEnemyInReach()
     {
-        Level.Start();
-        EnemyScript enemy = Level.Spawn(0, "right", 2);
+        HeroLevel.Start();
+        EnemyScript enemy = HeroLevel.Spawn(0, "right", 2);
         Do(TapRight, "wait 0.5");
         Assert.True(enemy.isDie);
         Assert.Equal("1", Text("ScoreText"));
-        Assert.True(Level.Hero.transform.position.x > 0.4f);
+        Assert.True(HeroLevel.Hero.transform.position.x > 0.4f);
         Do("wait 1.5");
         Assert.True(enemy == null);
         NoErrors();
@@ -25,29 +25,29 @@ public class LevelTests
     [Fact]
     public void ADashWithNoEnemyMisses()
     {
-        Level.Start();
+        HeroLevel.Start();
         Do(TapLeft, "wait 0.35");
-        Assert.Equal(-1, Level.Hero.transform.position.x, 2);
-        Assert.Equal("left", Level.Hero.currentDirection);
+        Assert.Equal(-1, HeroLevel.Hero.transform.position.x, 2);
+        Assert.Equal("left", HeroLevel.Hero.currentDirection);
         Assert.NotNull(Find("Miss"));
         Do("wait 0.5", "key RightArrow", "wait 0.5");
-        Assert.Equal(0, Level.Hero.transform.position.x, 2);
+        Assert.Equal(0, HeroLevel.Hero.transform.position.x, 2);
     }
 
     [Fact]
     public void TapsInTheBottomFifthOrWhilePausedDoNothing()
     {
-        Level.Start();
+        HeroLevel.Start();
         Do("tap 600 90", "wait 0.5", "click Pause", TapRight, "wait 0.5");
-        Assert.Equal(0, Level.Hero.transform.position.x);
+        Assert.Equal(0, HeroLevel.Hero.transform.position.x);
         Do("click Resume", TapRight, "wait 0.5");
-        Assert.Equal(1, Level.Hero.transform.position.x, 2);
+        Assert.Equal(1, HeroLevel.Hero.transform.position.x, 2);
     }
 
     [Fact]
     public void SpawnerSendsEnemiesFromBothSidesAndMoreEachLevel()
     {
-        Level.Start();
+        HeroLevel.Start();
         Spawner spawner = Spawner.instance;
         spawner.StartLevel(1);
         spawner.enabled = true;
@@ -60,7 +60,7 @@ public class LevelTests
             spawner.KillEnemy();
         Assert.Equal(2, spawner.currentLevel);
         Assert.Equal(7, spawner.numEnemyLeft);
-        EnemyScript faster = Level.Spawn(0, "left", 8);
+        EnemyScript faster = HeroLevel.Spawn(0, "left", 8);
         Assert.Equal(-1.5f * 1.1f, faster.moveSpeed, 3);
         NoErrors();
     }
@@ -68,21 +68,21 @@ public class LevelTests
     [Fact]
     public void EnemiesWalkInFromTheirSideAndStrike()
     {
-        Level.Start();
-        EnemyScript left = Level.Spawn(0, "left", 3);
+        HeroLevel.Start();
+        EnemyScript left = HeroLevel.Spawn(0, "left", 3);
         Do("wait 1");
         Assert.True(left.transform.position.x > -2.5f);
         Do("wait 1.5");
-        Assert.Equal(2, Level.Hero.currentHealth);
-        Assert.Equal(0.67f, Level.Hero.healthBar.transform.localScale.x, 2);
-        Assert.False(Level.Hero.canGetHit);
+        Assert.Equal(2, HeroLevel.Hero.currentHealth);
+        Assert.Equal(0.67f, HeroLevel.Hero.healthBar.transform.localScale.x, 2);
+        Assert.False(HeroLevel.Hero.canGetHit);
     }
 
     [Fact]
     public void BasicEnemyIsStunnedByAHitItSurvives()
     {
-        Level.Start();
-        EnemyScript enemy = Level.Spawn(0, "right", 2, health: 2);
+        HeroLevel.Start();
+        EnemyScript enemy = HeroLevel.Spawn(0, "right", 2, health: 2);
         Do(TapRight, "wait 0.2");
         Assert.True(enemy.isStun);
         Assert.False(enemy.isDie);
@@ -95,8 +95,8 @@ public class LevelTests
     [Fact]
     public void PullbackableEnemyIsKnockedBack()
     {
-        Level.Start();
-        var enemy = Level.Spawn<PullbackableEnemy>(4, "right", 2);
+        HeroLevel.Start();
+        var enemy = HeroLevel.Spawn<PullbackableEnemy>(4, "right", 2);
         Do(TapRight);
         Until(() => enemy.isPullback);
         float hitAt = enemy.transform.position.x;
@@ -110,13 +110,13 @@ public class LevelTests
     [Fact]
     public void TeleportableEnemyTeleportsBehindTheHero()
     {
-        Level.Start();
-        var enemy = Level.Spawn<TeleportableEnemy>(5, "right", 2);
+        HeroLevel.Start();
+        var enemy = HeroLevel.Spawn<TeleportableEnemy>(5, "right", 2);
         Do(TapRight, "wait 0.25");
         Assert.Equal("Teleporting", enemy.tag);
         Do("wait 0.3");
         Assert.Equal("left", enemy.currentSide);
-        Assert.Equal(Level.Hero.transform.position.x - 1.2f, enemy.transform.position.x, 1);
+        Assert.Equal(HeroLevel.Hero.transform.position.x - 1.2f, enemy.transform.position.x, 1);
         Do("wait 0.4");
         Assert.Equal("Enemy", enemy.tag);
         Assert.False(enemy.isTeleporting);
@@ -125,14 +125,14 @@ public class LevelTests
     [Fact]
     public void FastAttackerStopsThenChargesAndKillsOnTouch()
     {
-        Level.Start();
-        var enemy = Level.Spawn<FastAttackEnemy>(2, "right", 5);
+        HeroLevel.Start();
+        var enemy = HeroLevel.Spawn<FastAttackEnemy>(2, "right", 5);
         Do("wait 0.8");
         Assert.True(enemy.hasStop);
         Assert.Equal("PrepareFastAttack", enemy.GetComponent<Animator>().currentState);
         Do("wait 1.2");
         Assert.True(enemy.hasTouchPlayer);
-        Assert.Equal(2, Level.Hero.currentHealth);
+        Assert.Equal(2, HeroLevel.Hero.currentHealth);
         Assert.True(enemy.transform.position.x < 0);
         Do("wait 1.5");
         Assert.True(enemy == null);
@@ -141,8 +141,8 @@ public class LevelTests
     [Fact]
     public void LongAttackerStopsThenWalksOn()
     {
-        Level.Start();
-        var enemy = Level.Spawn<LongAttacker>(3, "left", 4);
+        HeroLevel.Start();
+        var enemy = HeroLevel.Spawn<LongAttacker>(3, "left", 4);
         Until(() => enemy.hasStop);
         float stoppedAt = enemy.transform.position.x;
         Do("wait 0.2");
@@ -154,8 +154,8 @@ public class LevelTests
     [Fact]
     public void AppearableEnemyAppearsThenShootsOrRuns()
     {
-        Level.Start();
-        var enemy = Level.Spawn<AppearableEnemy>(1, "right", 4);
+        HeroLevel.Start();
+        var enemy = HeroLevel.Spawn<AppearableEnemy>(1, "right", 4);
         enemy.percent_skill_attack = 0;
         Do("wait 0.3");
         Assert.Equal(4, enemy.transform.position.x, 2);
@@ -170,8 +170,8 @@ public class LevelTests
     [Fact]
     public void HitsCostHealthOnceABlinkAndDeathEndsTheGame()
     {
-        Level.Start();
-        PlayerController hero = Level.Hero;
+        HeroLevel.Start();
+        PlayerController hero = HeroLevel.Hero;
         hero.Die("right");
         hero.Die("right");
         Assert.Equal(2, hero.currentHealth);
@@ -191,12 +191,12 @@ public class LevelTests
     [Fact]
     public void PotionsHealManaReadiesSkillsAndKillsDropThem()
     {
-        Level.Start();
+        HeroLevel.Start();
         Do("click HealthPotion");
         Assert.Equal("1", Text("HealthPotionCount"));
-        Level.Hero.Die("right");
+        HeroLevel.Hero.Die("right");
         Do("click HealthPotion");
-        Assert.Equal(3, Level.Hero.currentHealth);
+        Assert.Equal(3, HeroLevel.Hero.currentHealth);
         Assert.Equal("0", Text("HealthPotionCount"));
         Assert.Equal(0, CoinManager.Instance.GetNumItemHealth());
 
@@ -206,7 +206,7 @@ public class LevelTests
         Assert.True(Get<SkillCenterButton>("SkillCenter").canUseSkill);
         Assert.Equal(0, Get<Skill3Button>("Skill3Right").foreGround.fillAmount);
 
-        EnemyScript enemy = Level.Spawn(0, "right", 2);
+        EnemyScript enemy = HeroLevel.Spawn(0, "right", 2);
         enemy.GetComponent<ItemDrop>().percentLife = 1;
         Do(TapRight, "wait 0.5");
         Assert.Equal("1", Text("HealthPotionCount"));
@@ -216,8 +216,8 @@ public class LevelTests
     [Fact]
     public void PauseStopsTheEnemiesAndQuitResetsTheScore()
     {
-        Level.Start();
-        EnemyScript enemy = Level.Spawn(0, "right", 4);
+        HeroLevel.Start();
+        EnemyScript enemy = HeroLevel.Spawn(0, "right", 4);
         Do("click Pause");
         Assert.NotNull(Find("PausePanel"));
         Assert.True(UM_AdManager.instance.IsBannerOnScreen(1));
@@ -236,13 +236,13 @@ public class LevelTests
     [Fact]
     public void GameOverSavesTheScoreKeepsTheHighScoreAndOffersReplayAndQuit()
     {
-        Level.Start();
+        HeroLevel.Start();
         PlayerPrefs.SetInt("HiScore", 10);
         DataManager.Instance.highScore = 10;
         DataManager.Instance.currentScore = 3;
         for (int i = 0; i < 3; i++)
         {
-            Level.Hero.Die("right");
+            HeroLevel.Hero.Die("right");
             Do("wait 1.5");
         }
         Do("wait 0.5");
@@ -256,11 +256,11 @@ public class LevelTests
         Assert.Contains("OpenURL: https://play.google.com/store/apps/details?id=com.elbetor.animewar", Output.ToString());
         Do("click Replay");
         Assert.Equal(1, Application.loadedLevel);
-        Assert.Equal(3, Level.Hero.currentHealth);
+        Assert.Equal(3, HeroLevel.Hero.currentHealth);
         Assert.Equal(1, Time.timeScale);
         for (int i = 0; i < 3; i++)
         {
-            Level.Hero.Die("right");
+            HeroLevel.Hero.Die("right");
             Do("wait 1.5");
         }
         Do("wait 0.5", "click GameOverQuit");
@@ -271,7 +271,7 @@ public class LevelTests
     [Fact]
     public void AnInterstitialAtMostOnceAMinute()
     {
-        Level.Start();
+        HeroLevel.Start();
         Do("click Pause", "click PauseQuit", "click Play");
         Assert.Equal(0, UM_AdManager.instance.InterstitialsShown);
         typeof(AdmobManager).GetField("lastTime", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
@@ -285,19 +285,19 @@ public class LevelTests
     [Fact]
     public void BackgroundTilesFollowTheHero()
     {
-        Level.Start();
+        HeroLevel.Start();
         for (int i = 0; i < 12; i++)
             Do(TapRight, "wait 0.7");
         GameObject[] tiles = Engine.Live.Where(o => o.GetComponent<BackgroundScript>() != null).ToArray();
         Assert.Contains(tiles, t => t.transform.position.x == 10);
         Assert.DoesNotContain(tiles, t => t.transform.position.x == 0);
-        Assert.Equal(12, Level.Hero.transform.position.x, 1);
+        Assert.Equal(12, HeroLevel.Hero.transform.position.x, 1);
     }
 
     [Fact]
     public void TheBackOverlayReturnsToTheMenu()
     {
-        Level.Start();
+        HeroLevel.Start();
         Assert.Contains("Back", GUI.Shown);
         Do("tap 700 430", "wait 0.1");
         Assert.Equal(0, Application.loadedLevel);

@@ -55,7 +55,7 @@ public static class Play
 }
 
 /// <summary>A level of one hero, with the spawner held so that each test sends its own enemies.</summary>
-public static class Level
+public static class HeroLevel
 {
     public static void Start(int hero = 0)
     {
