@@ -27,6 +27,7 @@ public class AdmobManager : MonoBehaviour {
 		else if (this != Instance) 
 		{
 			Destroy(this.gameObject);
+			return;
 		}
 
 		UM_AdManager.OnInterstitialClosed += HandleOnInterstitialClosed;

@@ -16,9 +16,7 @@ public class Counter : MonoBehaviour {
         time.gameObject.SetActive(true);
         currentTime = duration;
         time.text = currentTime + "";
-        // The first call runs at once, so with a duration of 10 the text shows 9 almost
-        // immediately.
-        InvokeRepeating("CountTime", 0, speed);
+        InvokeRepeating("CountTime", speed, speed);
     }
     /// <summary>
     /// Disabling ends the power-up: ticks stop, the transform reverts, the skill cooldown resumes

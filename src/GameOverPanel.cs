@@ -16,12 +16,7 @@ public class GameOverPanel : MonoBehaviour {
         txtScore.text = DataManager.Instance.GetScore() + "";
         txtHiScore.text = DataManager.Instance.GetHiScore() + "";
 
-        // The button is only ever shown here, so an earlier activation stays on after a
-        // disconnect.
-        if (GameService.Instance.HasConnected())
-        {
-            leaderBoardBtn.SetActive(true);
-        }
+        leaderBoardBtn.SetActive(GameService.Instance.HasConnected());
 	}
 
     public void Replay()

@@ -3,6 +3,8 @@ using System;
 using System.Net;
 using System.Xml.Schema;
 using System.IO;
+using System.Collections;
+using System.Threading.Tasks;
 /// <summary>
 /// Persistent singleton that owns the leaderboard connection; later copies destroy themselves so
 /// event handlers are subscribed only once.
@@ -44,12 +46,23 @@ public class GameService : BaseIOSFeaturePreview
 	/// </summary>
 	public void ManualConnect()
     {
-        if (CheckConnection())
+        StartCoroutine(ConnectIfReachable());
+    }
+
+    /// <summary>
+    /// The check runs off the main thread, so a slow or unreachable network doesn't freeze the game.
+    /// </summary>
+    IEnumerator ConnectIfReachable()
+    {
+        Task<bool> check = Task.Run(() => CheckConnection());
+        while (!check.IsCompleted)
         {
+            yield return null;
+        }
+        if (check.Result)
+        {
+            // The score is submitted once the connection completes, in OnPlayerConnected.
             UM_GameServiceManager.instance.Connect();
-            // Submit and show are called right after Connect, and SubmitScore does nothing unless
-            // the state is already CONNECTED.
-            Instance.SubmitScore();
             Instance.ShowLeaderBoard();
         }
         else
@@ -82,6 +95,7 @@ public class GameService : BaseIOSFeaturePreview
 	}
 
 	void OnPlayerConnected() {
+		SubmitScore();
 	}
 
 	void OnPlayerDisconnected() {

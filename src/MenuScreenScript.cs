@@ -45,7 +45,7 @@ public class MenuScreenScript : MonoBehaviour {
         }
         else
         {
-            // ManualConnect runs a blocking reachability check before connecting.
+            // ManualConnect checks reachability, off the main thread, before connecting.
             GameService.Instance.ManualConnect();
         }
     }

@@ -1,7 +1,8 @@
 // Stand-ins for the mobile plugin's services, plain: ads (UM_AdManager) keep the banner state and
 // print what they show; billing (UM_InAppPurchaseManager) answers unpaid, so a purchase fails
-// unless a test marks the product bought; the leaderboard (UM_GameServiceManager) connects, keeps
-// each board's best score and prints the board; sharing (UM_ShareUtility) prints the link.
+// unless a test marks the product bought; the leaderboard (UM_GameServiceManager) connects on the
+// next frame, keeps each board's best score and prints the board; sharing (UM_ShareUtility) prints
+// the link.
 // BaseIOSFeaturePreview and WPNFeaturePreview are the plugin's MonoBehaviour bases.
 using System;
 using System.Collections.Generic;
@@ -122,14 +123,15 @@ public class UM_GameServiceManager
     readonly Dictionary<string, long> best = new Dictionary<string, long>();
     public UM_ConnectionState ConnectionSate { get; private set; }
 
-    public void Connect()
+    /// <summary>Signing in takes a moment, as on a phone: the player is connected on the next frame.</summary>
+    public void Connect() => Engine.NextFrame(() =>
     {
         if (ConnectionSate == UM_ConnectionState.CONNECTED)
             return;
         ConnectionSate = UM_ConnectionState.CONNECTED;
         Engine.Print("[leaderboard] connected");
         OnPlayerConnected?.Invoke();
-    }
+    });
 
     public void Disconnect()
     {

@@ -1,4 +1,9 @@
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 using static Play;
@@ -11,6 +16,17 @@ public class MenuTests
         FreshEngine();
         PlayerPrefs.SetInt("Coin", coins);
         Scenes.Launch();
+    }
+
+    /// <summary>Runs frames 60 a real second, ten seconds at most, while the reachability check runs on its own thread.</summary>
+    static void AtPhonePace(System.Func<bool> condition)
+    {
+        for (int i = 0; i < 600 && !condition(); i++)
+        {
+            Thread.Sleep(16);
+            Engine.Frame();
+        }
+        Assert.True(condition());
     }
 
     /// <summary>Quits as a phone app does, then starts again on the same prefs file.</summary>
@@ -165,14 +181,33 @@ public class MenuTests
         FreshEngine();
         PlayerPrefs.SetInt("HiScore", 42);
         Scenes.Launch();
-        Do("click LeaderBoard");
+        Do("wait 0.1", "click LeaderBoard");
         Assert.Contains("[leaderboard] Anime War LeaderBoard: best 42", Output.ToString());
         UM_GameServiceManager.instance.Disconnect();
         Do("click LeaderBoard");
-        Assert.NotNull(Find("NetworkPopup"));
+        AtPhonePace(() => Find("NetworkPopup") != null);
         Assert.False(GameService.Instance.HasConnected());
         Do("click NetworkClose");
         Assert.Null(Find("NetworkPopup"));
+
+        // Online: the check doesn't hold up the frames, and the score goes up once connected.
+        PlayerPrefs.SetInt("HiScore", 50);
+        using var online = new TcpListener(IPAddress.Loopback, 0);
+        online.Start();
+        WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + ((IPEndPoint)online.LocalEndpoint).Port);
+        var clicked = new ManualResetEventSlim();
+        Task<bool> answer = Task.Run(() =>
+        {
+            using TcpClient client = online.AcceptTcpClient();
+            client.GetStream().Read(new byte[4096]);
+            bool clickReturnedFirst = clicked.Wait(5000);
+            client.GetStream().Write(Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: 2\r\n\r\nok"));
+            return clickReturnedFirst;
+        });
+        Do("click LeaderBoard");
+        clicked.Set();
+        AtPhonePace(() => UM_GameServiceManager.instance.GetBestScore("Anime War LeaderBoard") == 50);
+        Assert.True(answer.Result);
     }
 
     [Fact]

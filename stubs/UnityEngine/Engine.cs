@@ -33,6 +33,7 @@ namespace UnityEngine
         static readonly List<(MonoBehaviour owner, string method, double next, float rate)> invokes = new List<(MonoBehaviour, string, double, float)>();
         static readonly List<Object> pendingDestroy = new List<Object>();
         static readonly List<(Object obj, double at)> timedDestroy = new List<(Object, double)>();
+        static readonly List<Action> nextFrame = new List<Action>();
         static readonly Dictionary<(Type, string, bool), MethodInfo> methods = new Dictionary<(Type, string, bool), MethodInfo>();
         static int counter, frame, pendingLoad = -1;
         static bool quitRequested;
@@ -50,7 +51,7 @@ namespace UnityEngine
                     c.destroyed = true;
             }
             objects.Clear(); scenes.Clear(); coroutines.Clear(); invokes.Clear();
-            pendingDestroy.Clear(); timedDestroy.Clear(); Errors.Clear();
+            pendingDestroy.Clear(); timedDestroy.Clear(); nextFrame.Clear(); Errors.Clear();
             pendingLoad = -1; quitRequested = HasQuit = false; tap = nextTap = false;
             keys.Clear(); nextKeys.Clear();
             Time.Reset();
@@ -94,6 +95,9 @@ namespace UnityEngine
             finally { makingPrefab = false; }
         }
 
+        /// <summary>Runs the action at the start of the next frame, as a service's answer comes later.</summary>
+        internal static void NextFrame(Action action) => nextFrame.Add(action);
+
         public static void Tap(float x, float y) { nextTap = true; nextMouse = new Vector3(x, y, 0); }
         public static void Key(KeyCode key) => nextKeys.Add(key);
 
@@ -135,6 +139,10 @@ namespace UnityEngine
             if (tap) mouse = nextMouse;
             keys.Clear(); keys.UnionWith(nextKeys); nextKeys.Clear();
             Time.Advance(FrameTime);
+            Action[] due = nextFrame.ToArray();
+            nextFrame.Clear();
+            foreach (Action action in due)
+                action();
 
             RunStarts();
             ForEachBehaviour(mb => { if (mb.started) Call(mb, "FixedUpdate", null); });
