@@ -176,7 +176,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void LeaderboardShowsTheHighScoreOrConnectsByHand()
+    public async Task LeaderboardShowsTheHighScoreOrConnectsByHand()
     {
         FreshEngine();
         PlayerPrefs.SetInt("HiScore", 42);
@@ -199,7 +199,8 @@ public class MenuTests
         Task<bool> answer = Task.Run(() =>
         {
             using TcpClient client = online.AcceptTcpClient();
-            client.GetStream().Read(new byte[4096]);
+            var request = new StreamReader(client.GetStream());
+            while (!string.IsNullOrEmpty(request.ReadLine())) { }
             bool clickReturnedFirst = clicked.Wait(5000);
             client.GetStream().Write(Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: 2\r\n\r\nok"));
             return clickReturnedFirst;
@@ -207,7 +208,7 @@ public class MenuTests
         Do("click LeaderBoard");
         clicked.Set();
         AtPhonePace(() => UM_GameServiceManager.instance.GetBestScore("Anime War LeaderBoard") == 50);
-        Assert.True(answer.Result);
+        Assert.True(await answer);
     }
 
     [Fact]
