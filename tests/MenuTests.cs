@@ -18,17 +18,6 @@ public class MenuTests
         Scenes.Launch();
     }
 
-    /// <summary>Runs frames 60 a real second, ten seconds at most, while the reachability check runs on its own thread.</summary>
-    static void AtPhonePace(System.Func<bool> condition)
-    {
-        for (int i = 0; i < 600 && !condition(); i++)
-        {
-            Thread.Sleep(16);
-            Engine.Frame();
-        }
-        Assert.True(condition());
-    }
-
     /// <summary>Quits as a phone app does, then starts again on the same prefs file.</summary>
     static void Restart(string prefs)
     {
@@ -185,7 +174,7 @@ public class MenuTests
         Assert.Contains("[leaderboard] Anime War LeaderBoard: best 42", Output.ToString());
         UM_GameServiceManager.instance.Disconnect();
         Do("click LeaderBoard");
-        AtPhonePace(() => Find("NetworkPopup") != null);
+        Until(() => Find("NetworkPopup") != null, atPhonePace: true);
         Assert.False(GameService.Instance.HasConnected());
         Do("click NetworkClose");
         Assert.Null(Find("NetworkPopup"));
@@ -207,7 +196,7 @@ public class MenuTests
         });
         Do("click LeaderBoard");
         clicked.Set();
-        AtPhonePace(() => UM_GameServiceManager.instance.GetBestScore("Anime War LeaderBoard") == 50);
+        Until(() => UM_GameServiceManager.instance.GetBestScore("Anime War LeaderBoard") == 50, atPhonePace: true);
         Assert.True(await answer);
     }
 

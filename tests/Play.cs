@@ -35,11 +35,18 @@ public static class Play
             Commands.Execute(line);
     }
 
-    /// <summary>Runs frames until the condition holds, ten seconds at most.</summary>
-    public static void Until(System.Func<bool> condition)
+    /// <summary>
+    /// Runs frames until the condition holds, ten seconds at most; at the phone's pace, 60 a real
+    /// second, while work runs on another thread (the leaderboard's reachability check).
+    /// </summary>
+    public static void Until(System.Func<bool> condition, bool atPhonePace = false)
     {
         for (int i = 0; i < 600 && !condition(); i++)
+        {
+            if (atPhonePace)
+                System.Threading.Thread.Sleep(16);
             Engine.Frame();
+        }
         Assert.True(condition());
     }
 
