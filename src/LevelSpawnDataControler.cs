@@ -1,21 +1,21 @@
 using UnityEngine;
 /// <summary>
-/// Hands out enemy types for a level so no type exceeds its quota. temp1, temp2 and temp3 count the
-/// picks of each type.
+/// Hands out enemy types for a level so no type exceeds its quota. numType1, numType2 and numType3
+/// count the picks of each type.
 /// </summary>
 public class LevelSpawnDataControler {
 
     public int numLevel;
     public int numEnemyInLevel;
-    private int temp1, temp2, temp3;
+    private int numType1, numType2, numType3;
 
     public LevelSpawnDataControler(int numLevel, int numEnemyInLevel)
     {
         this.numLevel = numLevel;
         this.numEnemyInLevel = numEnemyInLevel;
-        temp1 = 0;
-        temp2 = 0;
-        temp3 = 0;
+        numType1 = 0;
+        numType2 = 0;
+        numType3 = 0;
     }
     /// <summary>
     /// n is the total number of picks and n1 the type1 quota; type2 gets n - n1. Once one quota is
@@ -24,14 +24,14 @@ public class LevelSpawnDataControler {
     /// </summary>
     public int GetRandomTypeInTwo(int type1, int type2, int n, int n1)
     {
-        if (temp1 >= n1)
+        if (numType1 >= n1)
         {
-            ++temp2;
+            ++numType2;
             return type2;
         }
-        if (temp2 >= (n - n1))
+        if (numType2 >= (n - n1))
         {
-            ++temp1;
+            ++numType1;
             return type1;
         }
         // While both quotas are open, type1 has a 40% chance.
@@ -39,12 +39,12 @@ public class LevelSpawnDataControler {
         float r = Random.value;
         if (r < x)
         {
-            ++temp1;
+            ++numType1;
             return type1;
         }
         else
         {
-            ++temp2;
+            ++numType2;
             return type2;
         }
     }
@@ -54,75 +54,75 @@ public class LevelSpawnDataControler {
         int n3 = n - n1 - n2;
         int result;
         float r = Random.value;
-        if (temp1 >= n1)
+        if (numType1 >= n1)
         {
-            if (temp2 >= n2)
+            if (numType2 >= n2)
             {
-                ++temp3;
+                ++numType3;
                 return type3;
             }
-            if (temp3 >= n3)
+            if (numType3 >= n3)
             {
-                ++temp2;
+                ++numType2;
                 return type2;
             }
             result = GetRandomInTwoNumber(type2, type3);
             if (result == type2)
             {
-                ++temp2;
+                ++numType2;
             }
             else
             {
-                ++temp3;
+                ++numType3;
             }
             return result;
         }
-        if (temp2 >= n2)
+        if (numType2 >= n2)
         {
-            if (temp3 >= n3)
+            if (numType3 >= n3)
             {
-                ++temp1;
+                ++numType1;
                 return type1;
             }
             result = GetRandomInTwoNumber(type1, type3);
             if (result == type1)
             {
-                ++temp1;
+                ++numType1;
             }
             else
             {
-                ++temp3;
+                ++numType3;
             }
             return result;
         }
-        if (temp3 >= n3)
+        if (numType3 >= n3)
         {
-            if (temp1 >= n1)
+            if (numType1 >= n1)
             {
-                ++temp2;
+                ++numType2;
                 return type2;
             }
             result = GetRandomInTwoNumber(type1, type2);
             if (result == type1)
             {
-                ++temp1;
+                ++numType1;
             }
             else
             {
-                ++temp2;
+                ++numType2;
             }
             return result;
         }
 		// With all quotas open, the split is about 30% type1, 30% type2 and 40% type3.
 		if (r < 0.3f) {
-			++temp1; 
+			++numType1; 
 			return type1;
 		}
 		if (r < 0.6f) {
-			++temp2;
+			++numType2;
 			return type2;		
 		}
-		++temp3; 
+		++numType3; 
 		return type3;	
     }
     public int GetRandomInTwoNumber(int n1, int n2)

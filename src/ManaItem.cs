@@ -31,7 +31,7 @@ public class ManaItem : Item {
             currentNum = 5;
         }
         SaveData(currentNum);
-        SetTxtNumHealth(currentNum);
+        SetTxtNumMana(currentNum);
     }
 
     public override void UseItem()
@@ -42,7 +42,7 @@ public class ManaItem : Item {
             SoundManager.Instance.MakeHealSound();
             currentNum --;
             SaveData(currentNum);
-            SetTxtNumHealth(currentNum);
+            SetTxtNumMana(currentNum);
             effect.SetActive(true);
         }
         else
@@ -67,10 +67,7 @@ public class ManaItem : Item {
 
     
 
-    /// <summary>
-    /// Despite the name, this updates the mana label.
-    /// </summary>
-    public void SetTxtNumHealth(int mana)
+    public void SetTxtNumMana(int mana)
     {
         txt_numMana.text = mana + "";
     }

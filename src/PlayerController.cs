@@ -97,10 +97,10 @@ public class PlayerController : AbstractPlayerController
             animator.Play("Move");
             isAttacking = true;
             ChangeDirection("right");
-            Vector2 deltaVector2 = new Vector2(transform.position.x + distanceMove, transform.position.y);
+            Vector2 target = new Vector2(transform.position.x + distanceMove, transform.position.y);
             // Started by name so it can be stopped by name; the target is distanceMove units from
             // the current x.
-            StartCoroutine("Move", deltaVector2);
+            StartCoroutine("Move", target);
         }
     }
 
@@ -121,8 +121,8 @@ public class PlayerController : AbstractPlayerController
             animator.Play("Move");
             isAttacking = true;
             ChangeDirection("left");
-            Vector2 deltaVector2 = new Vector2(transform.position.x - distanceMove, transform.position.y);
-            StartCoroutine("Move", deltaVector2);
+            Vector2 target = new Vector2(transform.position.x - distanceMove, transform.position.y);
+            StartCoroutine("Move", target);
 
         }
     }

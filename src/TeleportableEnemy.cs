@@ -48,11 +48,11 @@ public class TeleportableEnemy : EnemyScript {
     public void Teleport()
     {
         SoundManager.Instance.MakeTeleportSound();
-        Vector3 pos1 = new Vector3(PlayerController.Instance.transform.position.x - teleportDistance, this.gameObject.transform.position.y, 0);
-        Vector3 pos2 = new Vector3(PlayerController.Instance.transform.position.x + teleportDistance, this.gameObject.transform.position.y, 0);
+        Vector3 leftOfPlayer = new Vector3(PlayerController.Instance.transform.position.x - teleportDistance, this.gameObject.transform.position.y, 0);
+        Vector3 rightOfPlayer = new Vector3(PlayerController.Instance.transform.position.x + teleportDistance, this.gameObject.transform.position.y, 0);
         if (currentSide == "right")
         {
-            transform.position = pos1;
+            transform.position = leftOfPlayer;
             ChangeDirection("right");
             // The rotation and currentDirection are set together so the sprite and the ray agree.
             transform.rotation = Quaternion.Euler(new Vector3(0, 180f, 0));
@@ -63,7 +63,7 @@ public class TeleportableEnemy : EnemyScript {
         }
         else
         {
-            transform.position = pos2;
+            transform.position = rightOfPlayer;
             animator.Play("Appear");
             ChangeDirection("left");
             transform.rotation = Quaternion.Euler(new Vector3(0, 0f, 0));
