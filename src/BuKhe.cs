@@ -37,10 +37,10 @@ public class BuKhe : AbstractSkill3
     /// </summary>
     public void GenBuKheSkillEffect()
     {
-        GameObject skillObg = Instantiate(skillEffect, skillTransform.position, skillTransform.rotation) as GameObject;
+        GameObject skillObj = Instantiate(skillEffect, skillTransform.position, skillTransform.rotation) as GameObject;
         // SendMessage requires a SetDirection receiver on the spawned object, or Unity logs an
         // error.
-        skillObg.SendMessage("SetDirection", PlayerController.Instance.currentDirection);
+        skillObj.SendMessage("SetDirection", PlayerController.Instance.currentDirection);
         SoundManager.Instance.MakeBlastSound();
     }
 

@@ -36,7 +36,7 @@ public class DeidaraThrowBomb1 : AbstractSkill1
     public void GenSkill1Effect()
     {
         SoundManager.Instance.MakeMissSound();
-        GameObject skillObg = Instantiate(skillEffect, skillTransform.position, skillTransform.rotation) as GameObject;
-        skillObg.SendMessage("SetDirection", PlayerController.Instance.currentDirection);
+        GameObject skillObj = Instantiate(skillEffect, skillTransform.position, skillTransform.rotation) as GameObject;
+        skillObj.SendMessage("SetDirection", PlayerController.Instance.currentDirection);
     }
 }

@@ -12,14 +12,14 @@ public class DetectorCollision : MonoBehaviour {
 		Instance = this;
 	}
 
-	public void DrawRay(Vector2 rayOrigion, Vector2 rayDirection, float length)
+	public void DrawRay(Vector2 rayOrigin, Vector2 rayDirection, float length)
 	{
-		Debug.DrawRay((Vector3)rayOrigion, (Vector3)(rayDirection * length), Color.red);
+		Debug.DrawRay((Vector3)rayOrigin, (Vector3)(rayDirection * length), Color.red);
 	}
 
-	public RaycastHit2D[] DetectedCollision(Vector2 origion, Vector2 direction, float rayLength)
+	public RaycastHit2D[] DetectedCollision(Vector2 origin, Vector2 direction, float rayLength)
 	{
 		// Returns an empty array, not null, when nothing is hit.
-		return Physics2D.RaycastAll(origion, direction, rayLength);
+		return Physics2D.RaycastAll(origin, direction, rayLength);
 	}
 }

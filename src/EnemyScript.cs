@@ -22,7 +22,7 @@ public class EnemyScript : AbstractEnemyScript
     public string currentDirection = "right";
     public string currentSide = "right";   
 
-    private string origionalDirection;
+    private string originalDirection;
     public bool isStun = false;
 
     public float delayToReturnIdle = 0.3f;

@@ -36,9 +36,9 @@ public class ErioSkill2 : AbstractSkill2
 
     public void GenErioSkillEffect()
     {
-        GameObject skillObg =  Instantiate(skillEffect, skillTransform.position, skillTransform.rotation) as GameObject;
+        GameObject skillObj =  Instantiate(skillEffect, skillTransform.position, skillTransform.rotation) as GameObject;
         // The spawned object needs a SetDirection receiver.
-        skillObg.SendMessage("SetDirection", PlayerController.Instance.currentDirection);
+        skillObj.SendMessage("SetDirection", PlayerController.Instance.currentDirection);
     }
 
     public void MakeBlastSound()

@@ -36,9 +36,9 @@ public class EriorSkill3 : AbstractSkill3
 
     public void GenBuKheSkillEffect()
     {
-        GameObject skillObg = Instantiate(skillEffect, skillTransform.position, skillTransform.rotation) as GameObject;
+        GameObject skillObj = Instantiate(skillEffect, skillTransform.position, skillTransform.rotation) as GameObject;
         // The spawned object needs a SetDirection receiver.
-        skillObg.SendMessage("SetDirection", PlayerController.Instance.currentDirection);
+        skillObj.SendMessage("SetDirection", PlayerController.Instance.currentDirection);
         SoundManager.Instance.MakeHoiThienSound();
     }
 }

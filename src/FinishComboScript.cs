@@ -10,8 +10,8 @@ public class FinishComboScript : MonoBehaviour {
 
     public void GenFinishComboSkillEffect()
     {
-        GameObject skillObg = Instantiate(skillEffect, skillTransform.position, skillTransform.rotation) as GameObject;
+        GameObject skillObj = Instantiate(skillEffect, skillTransform.position, skillTransform.rotation) as GameObject;
         // The spawned object needs a SetDirection receiver.
-        skillObg.SendMessage("SetDirection", PlayerController.Instance.currentDirection);
+        skillObj.SendMessage("SetDirection", PlayerController.Instance.currentDirection);
     }
 }

@@ -106,12 +106,12 @@ public class GameService : BaseIOSFeaturePreview
     /// </summary>
     public bool CheckConnection()
     {
-        string HtmlText = GetHtmlFromUri("http://google.com");
-        if (HtmlText == "")
+        string htmlText = GetHtmlFromUri("http://google.com");
+        if (htmlText == "")
         {
             return false;
         }
-        else if (!HtmlText.Contains("schema.org/WebPage"))
+        else if (!htmlText.Contains("schema.org/WebPage"))
         {
             return true;
         }

@@ -37,12 +37,12 @@ public class GeneratorBackgroundScript : MonoBehaviour {
     /// Places the new tile one screenWidth right of the rightmost, e.g. rightmost at 20 with
     /// screenWidth 10 gives 30.
     /// </summary>
-    void AddBackgroundRight(float farhtestBackgroundEndX)
+    void AddBackgroundRight(float farthestBackgroundEndX)
     {
         GameObject b = (GameObject)Instantiate(background);
         b.GetComponent<BackgroundScript>().SetSprite(typeBackground);
         float width = screenWidth;
-        float xPos = farhtestBackgroundEndX + width;
+        float xPos = farthestBackgroundEndX + width;
         b.transform.position = new Vector3(xPos, backGroundY, 0);
         currentBackgrounds.Add(b);
     }

@@ -12,7 +12,7 @@ public class ItemMove : MonoBehaviour {
 
 		// Target is 2 units above the spawn point; with speed s it covers at most 0.3*s units
 		// before it is destroyed.
-		targetPoin = new Vector3(transform.position.x, transform.position.y + 2, transform.position.z);
+		targetPoint = new Vector3(transform.position.x, transform.position.y + 2, transform.position.z);
 		
 	}
 	
@@ -20,11 +20,11 @@ public class ItemMove : MonoBehaviour {
 
 
 
-	private Vector3 targetPoin;
+	private Vector3 targetPoint;
 	
 	// Update is called once per frame
 	void Update () {
 	
-		transform.position = Vector3.MoveTowards(transform.position, targetPoin, Time.deltaTime * speed);
+		transform.position = Vector3.MoveTowards(transform.position, targetPoint, Time.deltaTime * speed);
 	}
 }

@@ -29,7 +29,7 @@ public class PlayerController : AbstractPlayerController
     public float duration = 1.2f;
 
     public GameObject missAnimation;
-    public static float INVISiBLE_COOLDOWN = 1.5f;
+    public static float INVISIBLE_COOLDOWN = 1.5f;
 
     // Use this for initialization
     private new void Awake()
@@ -226,7 +226,7 @@ public class PlayerController : AbstractPlayerController
     public IEnumerator BlinkOut()
     {
         canGetHit = false;
-        invisibleTime = INVISiBLE_COOLDOWN;
+        invisibleTime = INVISIBLE_COOLDOWN;
         // Number of toggles is duration / blinkTime; with 1.2 and 0.1 that is about 12 toggles
         // over about 1.2 seconds.
         for (double i = 0; i < 1.0f; i += blinkTime * (1.0f / duration))

@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class WP8NativePreviewBackButton : WPNFeaturePreview {
 
-    string initalSceneName = "scene";
+    string initialSceneName = "scene";
 
     public WP8NativePreviewBackButton ()
     {
@@ -23,7 +23,7 @@ public class WP8NativePreviewBackButton : WPNFeaturePreview {
     {
         // Kept across scene loads so it can still return to the first scene after leaving it.
         DontDestroyOnLoad (gameObject);
-        initalSceneName = Application.loadedLevelName;
+        initialSceneName = Application.loadedLevelName;
     }
 
     void OnGUI()
@@ -34,14 +34,14 @@ public class WP8NativePreviewBackButton : WPNFeaturePreview {
         float left = Screen.width - buttonWidth * 1.2f;
         float top = buttonWidth * .2f;
 
-        if (!Application.loadedLevelName.Equals (initalSceneName)) 
+        if (!Application.loadedLevelName.Equals (initialSceneName)) 
         {
             var old = GUI.color;
             GUI.color = Color.green;
 
             if (GUI.Button(new Rect(left, top, buttonWidth, buttonHeight), "Back"))
             {
-                Application.LoadLevel(initalSceneName);
+                Application.LoadLevel(initialSceneName);
             }
 
             // Restore the previous tint so later OnGUI drawing is not green.
