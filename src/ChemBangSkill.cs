@@ -34,6 +34,6 @@ public class ChemBangSkill : AbstractSkill1
         SoundManager.Instance.MakeSwordSound();
         // Spawned without SetDirection, so the effect takes its facing from skillTransform's
         // rotation.
-        GameObject skillObj = Instantiate(skillEffect, skillTransform.position, skillTransform.rotation) as GameObject;
+        Instantiate(skillEffect, skillTransform.position, skillTransform.rotation);
     }
 }

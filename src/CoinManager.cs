@@ -75,12 +75,12 @@ public class CoinManager : MonoBehaviour {
 	{
 		// Counts cap at maxItem (5): buying is allowed at 0 to 4, so a checked buy reaches at most
 		// 5.
-		return GetNumItemHealth() < maxItem ? true : false;
+		return GetNumItemHealth() < maxItem;
 	}
 
 	public bool CanBuyMana()
 	{
-		return GetNumItemMana() < maxItem ? true : false;
+		return GetNumItemMana() < maxItem;
 	}
 
 	public int GetNumItemHealth()
@@ -108,15 +108,11 @@ public class CoinManager : MonoBehaviour {
 	public void BuyItemHealth()
 	{
 		// Does not check CanBuyHealth itself.
-		int num = GetNumItemHealth();
-		num++;
-		SaveItemHealth(num);
+		SaveItemHealth(GetNumItemHealth() + 1);
 	}
 
 	public void BuyItemMana()
 	{
-		int num = GetNumItemMana();
-		num++;
-		SaveItemMana(num);
+		SaveItemMana(GetNumItemMana() + 1);
 	}
 }

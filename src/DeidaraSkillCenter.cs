@@ -11,7 +11,7 @@ public class DeidaraSkillCenter : SkillCenterScript
     public void InitBomb()
     {
         SoundManager.Instance.MakeLightingSound();
-        GameObject skillObj = Instantiate(skillEffect, skillTransform.position, skillTransform.rotation) as GameObject;
+        Instantiate(skillEffect, skillTransform.position, skillTransform.rotation);
     }
 
     /// <summary>

@@ -14,7 +14,7 @@ public class DetectorCollision : MonoBehaviour {
 
 	public void DrawRay(Vector2 rayOrigin, Vector2 rayDirection, float length)
 	{
-		Debug.DrawRay((Vector3)rayOrigin, (Vector3)(rayDirection * length), Color.red);
+		Debug.DrawRay(rayOrigin, rayDirection * length, Color.red);
 	}
 
 	public RaycastHit2D[] DetectedCollision(Vector2 origin, Vector2 direction, float rayLength)

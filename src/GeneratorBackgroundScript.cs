@@ -23,8 +23,6 @@ public class GeneratorBackgroundScript : MonoBehaviour {
 	}
 
     void Start() {
-        float worldHeight = 2f * Camera.main.orthographicSize;
-
         SetBackground();
 	}
 	
@@ -41,8 +39,7 @@ public class GeneratorBackgroundScript : MonoBehaviour {
     {
         GameObject b = (GameObject)Instantiate(background);
         b.GetComponent<BackgroundScript>().SetSprite(typeBackground);
-        float width = screenWidth;
-        float xPos = farthestBackgroundEndX + width;
+        float xPos = farthestBackgroundEndX + screenWidth;
         b.transform.position = new Vector3(xPos, backGroundY, 0);
         currentBackgrounds.Add(b);
     }
@@ -51,8 +48,7 @@ public class GeneratorBackgroundScript : MonoBehaviour {
     {
         GameObject b = (GameObject)Instantiate(background);
         b.GetComponent<BackgroundScript>().SetSprite(typeBackground);
-        float width = screenWidth;
-        float xPos = minX - width;
+        float xPos = minX - screenWidth;
         b.transform.position = new Vector3(xPos, backGroundY, 0);
         currentBackgrounds.Add(b);
     }

@@ -35,9 +35,7 @@ public class LevelSpawnDataControler {
             return type1;
         }
         // While both quotas are open, type1 has a 40% chance.
-        float x = 0.4f;
-        float r = Random.value;
-        if (r < x)
+        if (Random.value < 0.4f)
         {
             ++numType1;
             return type1;

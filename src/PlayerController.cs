@@ -299,7 +299,7 @@ public class PlayerController : AbstractPlayerController
     {
         // Cast to float so the ratio is not integer-divided to zero; e.g. 2 of 4 health gives a
         // bar scale of 0.5.
-        float percentBar = (float)currentHealth / (float)maxHealth;
+        float percentBar = (float)currentHealth / maxHealth;
         healthBar.transform.localScale = new Vector3(percentBar, 1, 1);
 
     }

@@ -14,6 +14,6 @@ public class ScorePanel : MonoBehaviour {
 	
 	public void SetScore(int score)
 	{
-		scoreTxt.text = score.ToString() + string.Empty;
+		scoreTxt.text = score.ToString();
 	}
 }

@@ -16,8 +16,7 @@ public class ShopScript : MonoBehaviour {
 
     public void BuyHealth()
     {
-        int numCoin = CoinManager.coin;
-        if (!CoinManager.Instance.CanBuyHealth() || numCoin < healthPrice)
+        if (!CoinManager.Instance.CanBuyHealth() || CoinManager.coin < healthPrice)
         {
             SoundManager.Instance.MakeClickSound();
             return;
@@ -30,8 +29,7 @@ public class ShopScript : MonoBehaviour {
 
     public void BuyMana()
     {
-        int numCoin = CoinManager.coin;
-        if (!CoinManager.Instance.CanBuyMana() || numCoin < manaPrice)
+        if (!CoinManager.Instance.CanBuyMana() || CoinManager.coin < manaPrice)
         {
             SoundManager.Instance.MakeClickSound();
             return;

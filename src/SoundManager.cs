@@ -31,8 +31,8 @@ public class SoundManager : MonoBehaviour {
 			PlayerPrefs.Save();
 		}
 		// Any stored value other than 1 means off.
-		isSoundEnable = PlayerPrefs.GetInt("Sound") == 1 ? true : false;
-		isMusicEnable = PlayerPrefs.GetInt("Music") == 1 ? true : false;
+		isSoundEnable = PlayerPrefs.GetInt("Sound") == 1;
+		isMusicEnable = PlayerPrefs.GetInt("Music") == 1;
 		if (!isMusicEnable)
 		{
 			StopMusic();	

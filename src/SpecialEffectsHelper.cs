@@ -52,17 +52,17 @@ public class SpecialEffectsHelper : MonoBehaviour {
     {
         // Drops always spawn at height 0.4, whatever the enemy's height.
         Vector3 p = new Vector3(position.x, 0.4f, position.z);
-        GameObject c = (GameObject)Instantiate(coin, p, Quaternion.identity);
+        Instantiate(coin, p, Quaternion.identity);
     }
     public void GenHealth(Vector3 position)
     {
         Vector3 p = new Vector3(position.x, 0.4f, position.z);
-        GameObject c = (GameObject)Instantiate(health, p, Quaternion.identity);
+        Instantiate(health, p, Quaternion.identity);
     }
     public void GenMana(Vector3 position)
     {
         Vector3 p = new Vector3(position.x, 0.4f, position.z);
-        GameObject c = (GameObject)Instantiate(mana, p, Quaternion.identity);
+        Instantiate(mana, p, Quaternion.identity);
     }
 
 
