@@ -107,11 +107,11 @@ public class EnemyScript : AbstractEnemyScript
     // xac dinh khi quai ket thuc animation dang chay thi khong tro ve idle ngay , phai cho (smallDelayAfterAttack) giay
     protected IEnumerator AutoReturnToIdle()
     {
-        // Timeline: wait smallDelayAfterAttack, play Idle, then wait delayToReturnIdle - 0.3 more.
-        // With the default 0.3, that second wait is zero.
+        // Timeline: wait smallDelayAfterAttack, play Idle, then wait delayToReturnIdle -
+        // DELAY_TO_RETURN_IDLE more. With the default 0.3, that second wait is zero.
         yield return new WaitForSeconds(smallDelayAfterAttack);
         animator.Play("Idle");
-        yield return new WaitForSeconds(delayToReturnIdle - 0.3f);
+        yield return new WaitForSeconds(delayToReturnIdle - DELAY_TO_RETURN_IDLE);
         isAttacking = false;
 
         if(!isNearPlayer)

@@ -30,10 +30,9 @@ public class HealthItem : Item {
 	public override void AddItem()
     {
         currentNum ++;
-        // Capped at 5 no matter what MAX_NUM is set to.
-        if (currentNum >= 5)
+        if (currentNum >= MAX_NUM)
         {
-            currentNum = 5;
+            currentNum = MAX_NUM;
         }
         SaveData(currentNum);
         SetTxtNumHealth(currentNum);

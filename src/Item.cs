@@ -6,7 +6,7 @@ using UnityEngine;
 public class Item : MonoBehaviour {
     protected int currentNum;
     /// <summary>
-    /// The shown subclasses cap the count at a literal 5 instead of reading this field.
+    /// The most of an item the player can hold; AddItem caps the count here.
     /// </summary>
     public int MAX_NUM = 5;
 

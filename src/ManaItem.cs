@@ -25,10 +25,10 @@ public class ManaItem : Item {
     public override void AddItem()
     {
         currentNum++;
-        // Capped at 5 in the same way as HealthItem.
-        if (currentNum >= 5)
+        // Capped in the same way as HealthItem.
+        if (currentNum >= MAX_NUM)
         {
-            currentNum = 5;
+            currentNum = MAX_NUM;
         }
         SaveData(currentNum);
         SetTxtNumMana(currentNum);
