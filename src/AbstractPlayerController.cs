@@ -58,9 +58,9 @@ public class AbstractPlayerController : MonoBehaviour {
             // attack.
             if (hits.Length > 1)
             {
-                foreach(RaycastHit2D i in hits)
+                foreach(RaycastHit2D hit in hits)
                 {
-                    if(i.collider.tag == "Enemy")
+                    if(hit.collider.tag == "Enemy")
                     {
                         Attack();
                         hasAttacked = true;

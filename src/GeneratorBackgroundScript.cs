@@ -57,16 +57,16 @@ public class GeneratorBackgroundScript : MonoBehaviour {
     {
         // Removal is deferred because changing currentBackgrounds inside the foreach would throw.
         List<GameObject> backgroundsToRemove = new List<GameObject>();
-        float farRight = player.position.x;
+        float playerX = player.position.x;
 
         foreach (GameObject b in currentBackgrounds)
         {
-            if ((b.transform.position.x) < (farRight - screenWidth))
+            if ((b.transform.position.x) < (playerX - screenWidth))
             {
                 backgroundsToRemove.Add(b);
             }
 
-            if( (b.transform.position.x) > (farRight + screenWidth))
+            if( (b.transform.position.x) > (playerX + screenWidth))
             {
                 backgroundsToRemove.Add(b);
             }
@@ -79,10 +79,10 @@ public class GeneratorBackgroundScript : MonoBehaviour {
         float rightmostBackgroundEndX = GetMaxBackgroundPosition();
 
         // The player has moved left of every tile.
-        if (leftmostBackgroundEndX > farRight)
+        if (leftmostBackgroundEndX > playerX)
             AddBackgroundLeft(leftmostBackgroundEndX);
 
-        if (rightmostBackgroundEndX < farRight)
+        if (rightmostBackgroundEndX < playerX)
             AddBackgroundRight(rightmostBackgroundEndX);
 
         foreach (GameObject b in backgroundsToRemove)

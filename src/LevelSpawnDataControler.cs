@@ -123,11 +123,11 @@ public class LevelSpawnDataControler {
 		++numType3; 
 		return type3;	
     }
-    public int GetRandomInTwoNumber(int n1, int n2)
+    public int GetRandomInTwoNumber(int type1, int type2)
     {
         // Returns the first argument about 60% of the time.
         if (Random.value > 0.4f)
-            return n1;
-        return n2;
+            return type1;
+        return type2;
     }
 }

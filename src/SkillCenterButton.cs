@@ -26,10 +26,10 @@ public class SkillCenterButton : AbstractButtonSkill {
             coolTime -= Time.deltaTime;
             // The bar empties as the cooldown runs: coolTime 2 of coolTimeMax 8 gives a fill of
             // 0.25.
-            float val = coolTime / coolTimeMax;
+            float amount = coolTime / coolTimeMax;
             if (foreGround != null)
             {
-                foreGround.fillAmount = val;
+                foreGround.fillAmount = amount;
             }
             if (coolTime <= 0)
             {
