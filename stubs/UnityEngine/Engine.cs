@@ -431,7 +431,7 @@ namespace UnityEngine
             Assembly engine = typeof(Engine).Assembly;
             for (Type t = from.GetType(); t != typeof(Component); t = t.BaseType)
                 if (t != typeof(MonoBehaviour))
-                        foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                         if (f.IsPublic || t.Assembly == engine)
                             f.SetValue(to, Map(f.GetValue(from)));
             if (to is Animator animator)
